@@ -1,0 +1,10 @@
+namespace Platform
+{
+    /// <summary>
+    /// Looks up messages by name.
+    /// </summary>
+    public interface IMessages
+    {
+        IMessage this[string name] { get; }
+    }
+}

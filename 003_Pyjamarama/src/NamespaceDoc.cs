@@ -1,0 +1,9 @@
+namespace Pyjamarama
+{
+    /// <summary>
+    /// The Pyjamarama namepsace.
+    /// </summary>
+    public class NamespaceDoc
+    {
+    }
+}
