@@ -17,25 +17,25 @@ namespace Pal
         private static readonly IDictionary<Keys, KeyType> mappings =
             new Dictionary<Keys, KeyType>
             {
-                [Keys.LShiftKey] = KeyType.CShift,
-                [Keys.RShiftKey] = KeyType.SShift,
-                [Keys.Return] = KeyType.ENTER,
-                [Keys.Space] = KeyType.SPACE,
-                [Keys.Up] = KeyType.UP,
-                [Keys.Down] = KeyType.DOWN,
-                [Keys.Left] = KeyType.LEFT,
-                [Keys.Right] = KeyType.RIGHT,
+                [Keys.LShiftKey] = KeyType.CapsShift,
+                [Keys.RShiftKey] = KeyType.SymbolShift,
+                [Keys.Return] = KeyType.Enter,
+                [Keys.Space] = KeyType.Space,
+                [Keys.Up] = KeyType.KJ_UP,
+                [Keys.Down] = KeyType.KJ_DOWN,
+                [Keys.Left] = KeyType.KJ_LEFT,
+                [Keys.Right] = KeyType.KJ_RIGHT,
 
-                [Keys.D0] = KeyType.D0,
-                [Keys.D1] = KeyType.D1,
-                [Keys.D2] = KeyType.D2,
-                [Keys.D3] = KeyType.D3,
-                [Keys.D4] = KeyType.D4,
-                [Keys.D5] = KeyType.D5,
-                [Keys.D6] = KeyType.D6,
-                [Keys.D7] = KeyType.D7,
-                [Keys.D8] = KeyType.D8,
-                [Keys.D9] = KeyType.D9,
+                [Keys.D0] = KeyType.N0,
+                [Keys.D1] = KeyType.N1,
+                [Keys.D2] = KeyType.N2,
+                [Keys.D3] = KeyType.N3,
+                [Keys.D4] = KeyType.N4,
+                [Keys.D5] = KeyType.N5,
+                [Keys.D6] = KeyType.N6,
+                [Keys.D7] = KeyType.N7,
+                [Keys.D8] = KeyType.N8,
+                [Keys.D9] = KeyType.N9,
                 [Keys.Q] = KeyType.Q,
                 [Keys.W] = KeyType.W,
                 [Keys.E] = KeyType.E,
@@ -62,7 +62,7 @@ namespace Pal
                 [Keys.B] = KeyType.B,
                 [Keys.N] = KeyType.N,
                 [Keys.M] = KeyType.M,
-                [Keys.Escape] = KeyType.ESC,
+                [Keys.Escape] = KeyType.Escape,
             };
 
         public event EventHandler<KeyTypeEventArgs> KeyPressed;
@@ -73,7 +73,7 @@ namespace Pal
             // reassigned through the properties.
             this.Left = KeyType.O;
             this.Right = KeyType.P;
-            this.Jump = KeyType.SPACE;
+            this.Jump = KeyType.Space;
         }
 
         public GameInput Input { get; private set; }
@@ -93,7 +93,7 @@ namespace Pal
             KeyType result;
             if (!mappings.TryGetValue(key, out result))
             {
-                result = KeyType.NONE;
+                result = KeyType.None;
             }
             return result;
         }
@@ -104,7 +104,7 @@ namespace Pal
             var platformKey = Convert(e.KeyCode);
 
             // A new key-down cancels the previous completed press until this key is released.
-            this.KeyPress = KeyType.NONE;
+            this.KeyPress = KeyType.None;
             this.KeyDown = platformKey;
 
             // Only one action is matched per key, so binding the same key to two actions makes
@@ -150,7 +150,7 @@ namespace Pal
             // match.
             if (platformKey == this.KeyDown)
             {
-                this.KeyDown = KeyType.NONE;
+                this.KeyDown = KeyType.None;
                 this.KeyPress = platformKey;
                 
                 if (this.KeyPressed != null)

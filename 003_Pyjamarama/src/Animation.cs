@@ -7,7 +7,7 @@ namespace Pyjamarama
     /// <summary>
     /// Frame range is half-open: EndFrame itself is never drawn.
     /// </summary>
-    public class Animation : Pyjamarama.Game.IAnimation
+    public class Animation : global::Pyjamarama.Game.IAnimation
     {
         public Animation()
         {

@@ -367,7 +367,7 @@ namespace Pyjamarama
             }
 
             // Handle shooting a bullet.
-            if ((Application.Keyboard.Input & Input.Action) == Input.Action && base[IndexBullet].Enabled == false)
+            if ((Application.Keyboard.Input & GameInput.Jump) == GameInput.Jump && base[IndexBullet].Enabled == false)
             {
                 // Create the bullet and set its position to person position.
                 base[IndexBullet].Position = game.Person.Position;

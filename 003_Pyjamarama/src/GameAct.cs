@@ -112,6 +112,7 @@ namespace Pyjamarama
             this.wally.NewGame();
             this.energy.NewGame();
             this.scoreBoard.NewGame();
+            this.actionHandler.NewGame();
 
             this.nextGameMode = GameMode.None;
 
@@ -186,7 +187,7 @@ namespace Pyjamarama
             if (!(sender is IKeyboard))
                 throw new System.ArgumentException("sender is not type IKeyboard");
 
-            if (e.KeyPressed == KeyType.SwapCase)
+            if (e.KeyPressed == KeyType.Escape)
                 this.nextGameMode = GameMode.Splash;
         }
     }

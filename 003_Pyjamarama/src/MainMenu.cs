@@ -33,10 +33,10 @@ namespace Pyjamarama
         // Mapping of key input to glyph image.
         private static IDictionary<KeyType, int> mapping = new Dictionary<KeyType, int>
                 {
-                    {KeyType.Backspace, 0},     {KeyType.Enter, 1},     {KeyType.Tab, 2},       {KeyType.Escape, 3},
-                    {KeyType.Left, 9},       {KeyType.Right, 10},	{KeyType.Sym0, 48}, 	{KeyType.Sym1, 49},
-                    {KeyType.Sym2, 50},         {KeyType.Sym3, 51},		{KeyType.Sym4, 52}, 	{KeyType.Sym5, 53},
-                    {KeyType.Sym6, 54},         {KeyType.Sym7, 55},		{KeyType.Sym8, 56}, 	{KeyType.Sym9, 57},
+                    {KeyType.Space, 32},        {KeyType.Enter, 1},     {KeyType.Escape, 3},
+                    {KeyType.KJ_LEFT, 9},       {KeyType.KJ_RIGHT, 10},	{KeyType.N0, 48}, 	{KeyType.N1, 49},
+                    {KeyType.N2, 50},         {KeyType.N3, 51},		{KeyType.N4, 52}, 	{KeyType.N5, 53},
+                    {KeyType.N6, 54},         {KeyType.N7, 55},		{KeyType.N8, 56}, 	{KeyType.N9, 57},
                     {KeyType.A, 65},        {KeyType.B, 66}, 	    {KeyType.C, 67},        {KeyType.D, 68},
                     {KeyType.E, 69},		{KeyType.F, 70},		{KeyType.G, 71},		{KeyType.H, 72},
                     {KeyType.I, 73}, 		{KeyType.J, 74},		{KeyType.K, 75},		{KeyType.L, 76},
@@ -216,21 +216,21 @@ namespace Pyjamarama
             // Re-define keys to default.
             switch (pressed)
             {
-                case KeyType.Sym1:
-                    keyboard.Left = KeyType.Sym6;
-                    keyboard.Right = KeyType.Sym7;
-                    keyboard.Jump = KeyType.Sym0;
+                case KeyType.N1:
+                    keyboard.Left = KeyType.N6;
+                    keyboard.Right = KeyType.N7;
+                    keyboard.Jump = KeyType.N0;
                     this.DrawMenu();
                     break;
 
-                case KeyType.Sym2:
-                    keyboard.Left = KeyType.Left;
-                    keyboard.Right = KeyType.Right;
-                    keyboard.Jump = KeyType.Sym0;
+                case KeyType.N2:
+                    keyboard.Left = KeyType.KJ_LEFT;
+                    keyboard.Right = KeyType.KJ_RIGHT;
+                    keyboard.Jump = KeyType.N0;
                     this.DrawMenu();
                     break;
 
-                case KeyType.Sym3:
+                case KeyType.N3:
                     // Define access to key definition mode.
                     (this.screen as IImage).Clear(Palette.FromAttribute(0));
 

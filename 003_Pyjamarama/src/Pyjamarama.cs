@@ -75,6 +75,9 @@ namespace Pyjamarama
 
     public class Room : global::Pyjamarama.Game.IRoom
     {
+        // The room area starts this many pixels down, below the score board.
+        public const int TopMargin = 40;
+
         public Room() {}
 
         public void NewGame()

@@ -93,7 +93,7 @@ namespace Pyjamarama
         }
     }
     public class ScoreBoard : IGameItem,
-        Pyjamarama.Game.IScoreBoard
+        global::Pyjamarama.Game.IScoreBoard
     {
         IMessage message;
         Inventory inventory =new Inventory();
@@ -115,7 +115,7 @@ namespace Pyjamarama
            get; private set;
         }
 
-        public Pyjamarama.Game.IInventory Inventory
+        public global::Pyjamarama.Game.IInventory Inventory
         {
             get { return inventory; }
         }
@@ -144,13 +144,13 @@ namespace Pyjamarama
         }
     }
     public class Inventory : IGameItem,
-        Pyjamarama.Game.IInventory
+        global::Pyjamarama.Game.IInventory
     {
         const byte CmdEndOfString = 0xff;
         const byte CmdOffsetPosition = 0xfc;
         const byte CmdCheckAttribute = 0xfa;
 
-        class Pocket : Pyjamarama.Game.IPocket
+        class Pocket : global::Pyjamarama.Game.IPocket
         {
             const int BitmapOffset = 80;
             public Pocket(int x,int y,byte attr)
@@ -221,7 +221,7 @@ namespace Pyjamarama
             get;
             private set;
         }
-        public Pyjamarama.Game.IPocket this[int index]
+        public global::Pyjamarama.Game.IPocket this[int index]
         {
             get
             {
@@ -233,7 +233,7 @@ namespace Pyjamarama
             }
         }
 
-        public Pyjamarama.Game.ILives Lives
+        public global::Pyjamarama.Game.ILives Lives
         {
             get { return lives; }
         }
@@ -269,7 +269,7 @@ namespace Pyjamarama
         /// out of the last. Pockets {3,7} with Rotate(5) give {5,3} and return 7. With no pockets
         /// it returns -1.
         /// </summary>
-        int Pyjamarama.Game.IInventory.Rotate(int objectIn)
+        int global::Pyjamarama.Game.IInventory.Rotate(int objectIn)
         {
             var ret = -1;
 
@@ -287,7 +287,7 @@ namespace Pyjamarama
         /// Replaces only the first pocket holding objectExpected. Returns false and changes nothing
         /// if no pocket holds it.
         /// </summary>
-        bool Pyjamarama.Game.IInventory.Swap(int objectIn, int objectExpected)
+        bool global::Pyjamarama.Game.IInventory.Swap(int objectIn, int objectExpected)
         {
             var ret = false;
 
@@ -303,7 +303,7 @@ namespace Pyjamarama
             return ret;
         }
 
-        bool Pyjamarama.Game.IInventory.IsCarrying(int objectIndex)
+        bool global::Pyjamarama.Game.IInventory.IsCarrying(int objectIndex)
         {
             var ret = false;
 
@@ -395,7 +395,7 @@ namespace Pyjamarama
             DrawText(Names[obj], position, pocket.Object, pocket.Colors, surface, tiles);
         }
     }
-    public class Flag : Pyjamarama.Game.IFlag
+    public class Flag : global::Pyjamarama.Game.IFlag
     {
         /// <summary>
         /// Marks a flag not tied to any carried item.

@@ -60,6 +60,16 @@ namespace ZXSpectrum
 		public static int IndexPaperWhite = 56;
 
 		/// <summary>
+		/// Bit position of the paper colour in an attribute byte
+		/// </summary>
+		public const int ShiftPaper = 3;
+
+		/// <summary>
+		/// Bit position of the ink colour in an attribute byte
+		/// </summary>
+		public const int ShiftInk = 0;
+
+		/// <summary>
 		/// Index of Bright Black color
 		/// </summary>
 		static int IndexBrightBlack = 8;
