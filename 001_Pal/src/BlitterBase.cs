@@ -135,8 +135,10 @@ namespace Pal
             using (var g = Graphics.FromImage(FromImage(dest)))
             {
                 Colorize(source, colors);
-                // The tile is stretched to twice its height, for example 8x8 to 8x16.
-                g.DrawImage(this.Cache, rect, 0, 0, this.Size.Width, this.Size.Height, GraphicsUnit.Pixel);
+                // The tile is stretched to twice its height, for example 8x8 to 8x16, pixel for
+                // pixel (Mono's GDI+ does not stretch a source rectangle in height alone).
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+                g.DrawImage(this.Cache, rect);
             }
         }
 

@@ -1,0 +1,52 @@
+using System.Threading;
+using System.Windows.Forms;
+using Platform;
+using Pyjamarama;
+using Xunit;
+using ZXSpectrum;
+
+namespace PyjamaramaTests
+{
+    public class MenuTests : ProgramDriver
+    {
+        [Fact]
+        public void MenuKeysSetTheControlsAndEnterStartsAGame()
+        {
+            ToSplash();
+            Press(Keys.Return);
+            Frames(1);
+            Assert.Equal(GameMode.MainMenu, Mode);
+
+            Press(Keys.D1);
+            Assert.Equal(new[] { KeyType.N6, KeyType.N7, KeyType.N0 }, new[] { Keyboard.Left, Keyboard.Right, Keyboard.Jump });
+            Press(Keys.D2);
+            Assert.Equal(new[] { KeyType.KJ_LEFT, KeyType.KJ_RIGHT, KeyType.N0 }, new[] { Keyboard.Left, Keyboard.Right, Keyboard.Jump });
+
+            // Key 3 asks for left, right and jump in turn, then shows the menu again.
+            Press(Keys.D3);
+            Press(Keys.O);
+            Press(Keys.P);
+            Press(Keys.Space);
+            Assert.Equal(new[] { KeyType.O, KeyType.P, KeyType.Space }, new[] { Keyboard.Left, Keyboard.Right, Keyboard.Jump });
+            // The glyph of the jump key is drawn double height at cell (26, 16).
+            Assert.Equal(Palette.Green, OnForm(() => Pixel(Screen, 26 * 8, 16 * 8 + 12)));
+            Thread.Sleep(2500);
+            // The menu again: the left key's glyph at cell (10, 15) in magenta.
+            Assert.Equal(Palette.BrightMagenta, OnForm(() => Pixel(Screen, 10 * 8, 15 * 8 + 12)));
+
+            Press(Keys.Return);
+            Frames(1);
+            Assert.Equal(GameMode.Play, Mode);
+        }
+
+        [Fact]
+        public void EscapeLeavesTheGameForTheSplash()
+        {
+            NewGame();
+            Press(Keys.Escape);
+            Frames(1);
+            Assert.Equal(GameMode.Splash, Mode);
+            Assert.Equal(Palette.White, ((IScreen)Screen).BorderColor);
+        }
+    }
+}
