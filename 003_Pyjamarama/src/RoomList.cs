@@ -124,9 +124,12 @@ namespace Pyjamarama
             }
         }
 
-        // Update the hazards and the object of the current room.
+        // Update the hazards and the object of the current room, while the room is shown.
         public void Update(IGameContainer game)
         {
+            if (!this.Visible)
+                return;
+
             this.roomEvents.Update(game);
             this.rooms[game.Person.Room].Slot.Update(game);
         }
