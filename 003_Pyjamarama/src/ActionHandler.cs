@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Platform;
 using Pyjamarama.Actions;
 using Pyjamarama.Game;
