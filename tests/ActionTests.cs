@@ -179,6 +179,9 @@ namespace PyjamaramaTests
             Give(game, 4);
             Give(game, 31);
             Enter(game, 29, 56, 152);
+            // The steps show on entering, but hold Wally only once the lock opens.
+            Assert.Equal(Palette.BrightYellow, Pixel(game.Rooms.Surface, 22 * 8 + 3, 16 * 8 + 3));
+            Assert.NotEqual(0x45, game.Rooms.Attributes.GetAt(new Point(22, 16)).Attribute);
             Frames(1);
             Assert.Equal(0x45, game.Rooms.Attributes.GetAt(new Point(22, 16)).Attribute);
             Assert.Equal(-1, Flag(game, FlagsNames.MagLockDir));

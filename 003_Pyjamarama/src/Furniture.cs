@@ -19,7 +19,7 @@ namespace Pyjamarama
         // The tile bank address of tile origin 0; a bank below it leaves the origin as it is.
         private const int TileBankBase = 0xC1A0;
 
-        // The furniture items the rooms are built from: ceiling, wall, floor and a light.
+        // The furniture items the rooms are built from: ceiling, wall, floor, a light and a step.
         private static int[][] items = {
             new int[] { 251, 160, 193, 254, 66, 253, 32, 1, 255 },
             new int[] { 251, 160, 193, 254, 65, 1, 252, 255, 1, 1, 252, 255, 1, 1, 252, 255, 1, 1, 252, 255, 1, 1,
@@ -27,6 +27,7 @@ namespace Pyjamarama
                         252, 255, 1, 1, 252, 255, 1, 1, 252, 255, 1, 1, 252, 255, 1, 1, 252, 255, 1, 1, 252, 255, 1, 1, 255 },
             new int[] { 251, 160, 193, 254, 69, 253, 32, 1, 255 },
             new int[] { 251, 160, 193, 254, 68, 1, 1, 252, 254, 1, 1, 1, 255 },
+            new int[] { 251, 160, 193, 254, 70, 1, 1, 255 },
         };
 
         /// <summary>

@@ -24,15 +24,19 @@ namespace Pyjamarama
         private const byte Wall = 1;
         private const byte Floor = 2;
         private const byte Light = 3;
+        private const byte Step = 4;
 
         // Every room has the ceiling at row 5, the walls at columns 0 and 31 and the floor at row 23.
         private static readonly byte[] Shell = { 0, 5, Ceiling, 0, 6, Wall, 31, 6, Wall, 0, 23, Floor };
 
-        // The lift lamp in room 4 while the lift runs, the help light in room 18 while help is on.
+        // The lift lamp in room 4 while the lift runs, the help light in room 18 while help is on,
+        // and in room 29 the steps on the cells that ActionOpenMagLock makes floor.
         private static readonly IDictionary<int, byte[]> Extras = new Dictionary<int, byte[]>
         {
             { 4, new byte[] { CmdCheckFlag, 0xF1, 0x77, 15, 17, Light } },
             { 18, new byte[] { CmdCheckFlag, 0xF1, 0x78, 15, 12, Light } },
+            { 29, new byte[] { 13, 20, Step, 15, 19, Step, 17, 18, Step, 19, 17, Step, 21, 16, Step,
+                               23, 17, Step, 25, 18, Step, 27, 19, Step, 29, 20, Step } },
         };
 
         // Where the object of a room lies.
