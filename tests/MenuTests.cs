@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Windows.Forms;
 using Platform;
 using Pyjamarama;
@@ -30,9 +29,8 @@ namespace PyjamaramaTests
             Assert.Equal(new[] { KeyType.O, KeyType.P, KeyType.Space }, new[] { Keyboard.Left, Keyboard.Right, Keyboard.Jump });
             // The glyph of the jump key is drawn double height at cell (26, 16).
             Assert.Equal(Palette.Green, OnForm(() => Pixel(Screen, 26 * 8, 16 * 8 + 12)));
-            Thread.Sleep(2500);
-            // The menu again: the left key's glyph at cell (10, 15) in magenta.
-            Assert.Equal(Palette.BrightMagenta, OnForm(() => Pixel(Screen, 10 * 8, 15 * 8 + 12)));
+            // The menu again after the menu's own timer: the left key's glyph at cell (10, 15) in magenta.
+            WaitFor(() => OnForm(() => Pixel(Screen, 10 * 8, 15 * 8 + 12)) == Palette.BrightMagenta, "the menu is not drawn again");
 
             Press(Keys.Return);
             Frames(1);
