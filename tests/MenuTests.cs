@@ -16,6 +16,15 @@ namespace PyjamaramaTests
             Frames(1);
             Assert.Equal(GameMode.MainMenu, Mode);
 
+            // Enter while keys are asked for starts a game too; back in the menu, 1 and 2 set keys.
+            Press(Keys.D3);
+            Press(Keys.Return);
+            Frames(1);
+            Assert.Equal(GameMode.Play, Mode);
+            Press(Keys.Escape);
+            Frames(1);
+            Press(Keys.Return);
+            Frames(1);
             Press(Keys.D1);
             Assert.Equal(new[] { KeyType.N6, KeyType.N7, KeyType.N0 }, new[] { Keyboard.Left, Keyboard.Right, Keyboard.Jump });
             Press(Keys.D2);
@@ -35,6 +44,10 @@ namespace PyjamaramaTests
             Press(Keys.Return);
             Frames(1);
             Assert.Equal(GameMode.Play, Mode);
+
+            // Either shift key reads as caps shift.
+            Press(Keys.ShiftKey);
+            Assert.Equal(KeyType.CapsShift, Keyboard.KeyPress);
         }
 
         [Fact]

@@ -69,15 +69,14 @@ namespace Pyjamarama
 					// its whole sequence.
 					Current = 0;
 
-					// Draws a random value in 0..7 and rejects 1, for example 13 & 7 = 5. The loop
-					// ends as soon as any other value comes up.
+					// Draws a random value in 0..7 and rejects 0 and 1, for example 13 & 7 = 5. The
+					// loop ends as soon as any other value comes up.
 					byte a;
 					do
 						a = (byte)(random.Next() & 7);
-					while (a == 1);
+					while (a < 2);
 
-					// Bit 0x40 is always set, so after the first wrap Attr is one of 0x40 or
-					// 0x42..0x47.
+					// Bit 0x40 is always set, so after the first wrap Attr is one of 0x42..0x47.
 					a |= 0x40;
 					Attr = a;
 				}

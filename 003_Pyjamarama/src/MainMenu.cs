@@ -94,6 +94,7 @@ namespace Pyjamarama
         void IGameAct.Start()
         {
             this.gameMode = GameMode.None;
+            this.mode = Mode.Display;
 
             Application.Keyboard.KeyPressed += new System.EventHandler<KeyTypeEventArgs>(keyboard_KeyPressed);
 
@@ -102,6 +103,7 @@ namespace Pyjamarama
 
         void IGameAct.End()
         {
+            this.timer.Stop();
             Application.Keyboard.KeyPressed -= new System.EventHandler<KeyTypeEventArgs>(keyboard_KeyPressed);
         }
 
