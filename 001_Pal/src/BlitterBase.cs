@@ -99,8 +99,8 @@ namespace Pal
         private void EraseTile(IImage dest, int x, int y, IColourPair colors)
         {
             using (var g = Graphics.FromImage(FromImage(dest)))
+            using (Brush brush = new SolidBrush(colors.Paper))
             {
-                Brush brush = new SolidBrush(colors.Paper);
                 g.FillRectangle(brush, new Rectangle(x, y, this.Size.Width, this.Size.Height));
             }
         }
@@ -149,17 +149,13 @@ namespace Pal
                 EraseTile(dest, x, y, colors);
                 return;
             }
-            // src is relative to the tile, so it is shifted by the tile's sheet position; the
-            // cache is still recoloured from the tile origin.
+            // src is relative to the tile, as is the cache, which is recoloured from the tile's
+            // sheet position.
             var source = this.SourcePosition(tile, x, y);
-            src.X += source.X;
-            src.Y += source.Y;
 
             using (var g = Graphics.FromImage(FromImage(dest)))
             {
                 Colorize(source, colors);
-                // src is given in sheet coordinates but drawn from Cache, so it only matches when
-                // the tile's sheet offset is zero.
                 g.DrawImage(this.Cache, x, y, src, GraphicsUnit.Pixel);
             }
         }

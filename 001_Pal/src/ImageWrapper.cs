@@ -148,8 +148,8 @@ namespace Pal
         public void ClearRect(IColourPair colours, Rectangle area)
         {
             using (var g = Graphics.FromImage(this.Bitmap))
+            using (Brush brush = new SolidBrush(colours.Paper))
             {
-                Brush brush = new SolidBrush(colours.Paper);
                 g.FillRectangle(brush, area);
             }
         }

@@ -17,6 +17,7 @@ namespace Pal
         private static readonly IDictionary<Keys, KeyType> mappings =
             new Dictionary<Keys, KeyType>
             {
+                [Keys.ShiftKey] = KeyType.CapsShift,
                 [Keys.LShiftKey] = KeyType.CapsShift,
                 [Keys.RShiftKey] = KeyType.SymbolShift,
                 [Keys.Return] = KeyType.Enter,
