@@ -12,7 +12,7 @@ namespace Pal
         /// <summary>
         /// Fixed logical resolution; the form scales it by ScreenScale when painting.
         /// </summary>
-        public Screen() : base(Wares.PixelWidth, Wares.PixelHeight)
+        public Screen() : base(Resolution.PixelWidth, Resolution.PixelHeight)
         {
         }
 

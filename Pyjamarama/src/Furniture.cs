@@ -88,7 +88,7 @@ namespace Pyjamarama
             else
                 tiles.Blit(surface, tile, x, y, colours);
 
-            if (attributes != null && x >= 0 && x < Wares.ScreenWidth && y >= 0 && y < Wares.ScreenHeight)
+            if (attributes != null && x >= 0 && x < Resolution.ScreenWidth && y >= 0 && y < Resolution.ScreenHeight)
                 attributes.SetAt(x, y, colours);
         }
     }

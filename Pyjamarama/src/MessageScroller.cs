@@ -18,7 +18,7 @@ namespace Pyjamarama
 
 
     int height = 8;
-    int width = Wares.PixelWidth + 8;
+    int width = Resolution.PixelWidth + 8;
 
     IColourPair colour;
     IImage surface;

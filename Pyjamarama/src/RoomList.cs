@@ -69,7 +69,7 @@ namespace Pyjamarama
         // Method called once to create the rooms; room n holds object n + 2, the arcade none.
         public void Initialise()
         {
-            this.Surface = Application.CreateImage(Wares.PixelWidth, Wares.PixelHeight);
+            this.Surface = Application.CreateImage(Resolution.PixelWidth, Resolution.PixelHeight);
             this.Attributes = new AttributeTable();
 
             this.rooms = new Room[MaxRooms];

@@ -99,10 +99,10 @@ namespace Pyjamarama
         Inventory inventory =new Inventory();
         internal ScoreBoard(Flags flags)
         {
-            // The panel surface is as wide as Wares.PixelWidth and 64 high, and is later copied to
+            // The panel surface is as wide as Resolution.PixelWidth and 64 high, and is later copied to
             // the screen at 0,0.
             Surface = Application.CreateImage(
-                    Wares.PixelWidth,
+                    Resolution.PixelWidth,
                     64);
             var messages = Application.GetService<IMessages>() as IMessages;
             message = messages["scoreboard"];

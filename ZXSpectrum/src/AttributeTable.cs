@@ -15,7 +15,7 @@ namespace ZXSpectrum
 		{
 			// One byte per character cell, row-major: 32 columns by 24 rows gives 768 entries, all
 			// zero until Clear or SetAt writes them.
-			this.Table = new byte[Wares.ScreenWidth * Wares.ScreenHeight];
+			this.Table = new byte[Resolution.ScreenWidth * Resolution.ScreenHeight];
 		}
 
 		/// <summary>
@@ -59,17 +59,17 @@ namespace ZXSpectrum
 		/// <param name="colours">Colours to set</param>
 		public void SetAt(int x, int y, IColourPair colours)
 		{
-			if (x < 0 || x >= Wares.ScreenWidth)
+			if (x < 0 || x >= Resolution.ScreenWidth)
 			{
 				throw new ArgumentOutOfRangeException("position.X");
 			}
-			if (y < 0 || y >= Wares.ScreenHeight)
+			if (y < 0 || y >= Resolution.ScreenHeight)
 			{
 				throw new ArgumentOutOfRangeException("position.Y");
 			}
 			// Row-major index, so cell (3, 2) lands at 3 + 2 * 32 = 67. Only the packed byte is
 			// kept; a pair is rebuilt on read.
-			this.Table[x + y * Wares.ScreenWidth] = colours.Attribute;
+			this.Table[x + y * Resolution.ScreenWidth] = colours.Attribute;
 		}
 
 		/// <summary>
@@ -78,17 +78,17 @@ namespace ZXSpectrum
 		/// </summary>
 		public IColourPair GetAt(Point position)
 		{
-			if (position.X < 0 || position.X >= Wares.ScreenWidth)
+			if (position.X < 0 || position.X >= Resolution.ScreenWidth)
 			{
 				throw new ArgumentOutOfRangeException("position.X");
 			}
-			if (position.Y < 0 || position.Y >= Wares.ScreenHeight)
+			if (position.Y < 0 || position.Y >= Resolution.ScreenHeight)
 			{
 				throw new ArgumentOutOfRangeException("position.Y");
 			}
 			// Same row-major index as SetAt; bounds are checked first so a bad column cannot wrap
 			// into the next row.
-			return Palette.FromAttribute(this.Table[position.X + position.Y * Wares.ScreenWidth]);
+			return Palette.FromAttribute(this.Table[position.X + position.Y * Resolution.ScreenWidth]);
 		}
 	}
 }

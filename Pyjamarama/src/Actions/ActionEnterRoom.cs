@@ -33,8 +33,8 @@ namespace Pyjamarama.Actions
             this.count = 8;
             
             // Only the area below the top 40 pixel rows is copied and dissolved.
-            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, ZXSpectrum.Wares.PixelWidth, 
-                                                        ZXSpectrum.Wares.PixelHeight - OffsetY));
+            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, ZXSpectrum.Resolution.PixelWidth, 
+                                                        ZXSpectrum.Resolution.PixelHeight - OffsetY));
             // Hides the live room and the person, so only the dissolving copy is drawn.
             game.Rooms.Visible = false;
             game.Person.Visible = false;

@@ -42,8 +42,8 @@ namespace Pyjamarama.Actions
             game.Rooms.Visible = false;
             // Eight dissolve updates, the same as ActionEnterRoom.
             this.count = 8;
-            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, ZXSpectrum.Wares.PixelWidth, 
-                                                        ZXSpectrum.Wares.PixelHeight - OffsetY));
+            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, ZXSpectrum.Resolution.PixelWidth, 
+                                                        ZXSpectrum.Resolution.PixelHeight - OffsetY));
             state = State.Alarm;
             frequency = 1;
             return true;

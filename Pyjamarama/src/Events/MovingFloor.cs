@@ -22,8 +22,8 @@ namespace Pyjamarama.Events
     public override void Initialise(IGameContainer game)
     {
       base.Initialise(game);
-      var rect = new Rectangle(0, Row, ZXSpectrum.Wares.PixelWidth, Height);
-      Src = new Rectangle(0, 0, ZXSpectrum.Wares.PixelWidth, Height);
+      var rect = new Rectangle(0, Row, ZXSpectrum.Resolution.PixelWidth, Height);
+      Src = new Rectangle(0, 0, ZXSpectrum.Resolution.PixelWidth, Height);
       Surface = game.Rooms.CreateCopy(rect);
     }
 

@@ -3,7 +3,7 @@ namespace ZXSpectrum
 	/// <summary>
 	/// Collection of functions for handling a ZX Spectrum screen resolution
 	/// </summary>
-	public static class Wares
+	public static class Resolution
 	{
 		/// <summary>
 		/// Screen width in pixels
