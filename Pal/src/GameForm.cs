@@ -92,9 +92,9 @@ namespace Pal
 
         public int ScreenScale { get; set; }
 
-        private int ScaledWidth => 256 * this.ScreenScale;
+        private int ScaledWidth => Resolution.PixelWidth * this.ScreenScale;
 
-        private int ScaledHeight => 192 * this.ScreenScale;
+        private int ScaledHeight => Resolution.PixelHeight * this.ScreenScale;
 
         protected override void OnPaint(PaintEventArgs e)
         {

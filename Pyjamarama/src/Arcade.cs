@@ -323,7 +323,7 @@ namespace Pyjamarama
             this.left = MaxInvaders;
 
             // Clear down any remaining bombs.
-            for (int loop = (MaxInvaders + 0); loop < MaxItems; loop++)
+            for (int loop = IndexBombs; loop < MaxItems; loop++)
                 base[loop].Enabled = false;
 
             // Ensure that the bullet is no longer active.

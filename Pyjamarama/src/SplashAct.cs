@@ -51,7 +51,7 @@ namespace Pyjamarama
             (Application.GetService<IScreen>() as IScreen).BorderColor = Palette.White;
             this.screen.Clear(Palette.FromAttribute((byte)(Palette.IndexPaperWhite + Palette.IndexWhite)));
 
-            var rc = new Rectangle(0, 0, 256, 192);
+            var rc = new Rectangle(0, 0, Resolution.PixelWidth, Resolution.PixelHeight);
             this.screen.Blit(this.splashImage, rc, 0, 0);
             this.music.Play();
             this.Interval = 115000;

@@ -51,7 +51,7 @@ namespace Pyjamarama.Events
       {
         for(int y = 0; y < 7; y++)
         {
-          if(px + x < 32)
+          if(px + x < Resolution.ScreenWidth)
           {
             game.Tiles.Blit(game.Surface, tileItem[index], px + x, py + y, colour);
           }
