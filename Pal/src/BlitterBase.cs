@@ -50,8 +50,7 @@ namespace Pal
             {
                 throw new ArgumentNullException("Argument dest is not based on ImageWrapper.");
             }
-            var bitmap = (ImageWrapper)dest;
-            return bitmap.Bitmap;
+            return ((ImageWrapper)dest).Bitmap;
         }
 
         /// <summary>
@@ -60,10 +59,9 @@ namespace Pal
         /// </summary>
         protected Point SourcePosition(int tile, int x, int y)
         {
-            var pt = new Point(
-                ((tile % Span) * this.Size.Width),
-                ((tile / Span) * this.Size.Height));
-            return pt;
+            return new Point(
+                (tile % Span) * this.Size.Width,
+                (tile / Span) * this.Size.Height);
         }
 
         protected void Colorize(Point source, IColourPair colors)

@@ -1,8 +1,6 @@
 using System;
-using Pal;
 using Platform;
 using Pyjamarama.Game;
-using Screen = Platform.IScreen;
 using ZXSpectrum;
 
 namespace Pyjamarama
@@ -73,7 +71,7 @@ namespace Pyjamarama
             var eb = Application.GetService<IEnergyBitmaps>() as IEnergyBitmaps;
             var tiles = Application.GetService<ITiles>() as ITiles;
             var bitmaps = Application.GetService<IBitmaps>() as IBitmaps;
-            var surface = Application.GetService<Screen>() as IImage;
+            var surface = Application.GetService<IScreen>() as IImage;
             var furniture = Application.GetService<IFurniture>() as IFurniture;
 
             this.energy = new Energy(eb);

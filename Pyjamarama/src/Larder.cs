@@ -29,7 +29,7 @@ namespace Pyjamarama
 
 				if (food.Room == currentRoom)
 				{
-					bitmaps.Blit (image, food.Bitmap, food.Position.X, food.Position.Y, Palette.FromAttribute ((byte)67) );
+					bitmaps.Blit (image, food.Bitmap, food.Position.X, food.Position.Y, Palette.FromAttribute (67) );
 					// Only the first matching entry is drawn.
 					break;
 				}

@@ -15,7 +15,7 @@ namespace Pyjamarama
         // The maximum number of lives allowed.
         private const int MaxLives = 3;
 			
-		// The index into the bitmaps to the lift icon.
+		// The index into the bitmaps to the life icon.
 		private const int LifeIndex = 76;
 		#endregion Data
 
@@ -81,7 +81,7 @@ namespace Pyjamarama
 			// Draw icons denoting number of lives remaining, right aligned.
 			for (var loop = 0; loop < this.Count; loop ++)
             {
-	            bitmaps.Blit(surface, Lives.LifeIndex, xpos, ypos, colour);
+	            bitmaps.Blit(surface, LifeIndex, xpos, ypos, colour);
 					
                 xpos += size.Width;
 			}

@@ -71,7 +71,7 @@ namespace Pyjamarama
         #region Construction
 
         /// <summary>
-        /// Initialise an istance of the Menu class.
+        /// Initialise an instance of the Menu class.
         /// </summary>
         public MainMenu()
         {
@@ -109,23 +109,20 @@ namespace Pyjamarama
 
         private void DrawMenu()
         {
-            var innital = this.messages["mainmenu"];
+            var menu = this.messages["mainmenu"];
 
             var colour = Palette.FromAttribute(67);
             this.screen.Clear(Palette.FromAttribute((0 << Palette.ShiftPaper) + (0 << Palette.ShiftInk)));
 
             this.tiles.Origin = 0;
             this.furniture.DrawAsDouble = true;
-            this.furniture.DrawItem(innital.Data, 0, innital.Pos.X, innital.Pos.Y, this.screen, this.tiles, null);
+            this.furniture.DrawItem(menu.Data, 0, menu.Pos.X, menu.Pos.Y, this.screen, this.tiles, null);
 
             var keyboard = Application.Keyboard;
-            var key = keyboard.Left; var value = mapping[key];
 
-            this.tiles.BlitDouble(this.screen, value, 10, 15, colour);
-            key = keyboard.Right; value = mapping[key];
-            this.tiles.BlitDouble(this.screen, value, 28, 15, colour);
-            key = keyboard.Jump; value = mapping[key];
-            this.tiles.BlitDouble(this.screen, value, 21, 18, colour);
+            this.tiles.BlitDouble(this.screen, mapping[keyboard.Left], 10, 15, colour);
+            this.tiles.BlitDouble(this.screen, mapping[keyboard.Right], 28, 15, colour);
+            this.tiles.BlitDouble(this.screen, mapping[keyboard.Jump], 21, 18, colour);
 
             this.furniture.DrawAsDouble = false;
         }
@@ -234,7 +231,7 @@ namespace Pyjamarama
 
                 case KeyType.N3:
                     // Define access to key definition mode.
-                    (this.screen as IImage).Clear(Palette.FromAttribute(0));
+                    this.screen.Clear(Palette.FromAttribute(0));
 
                     this.mode = Mode.DefineLeft;
                     this.DrawMessage();

@@ -88,8 +88,7 @@ namespace Pyjamarama
         /// <param name="person">Type person interface.</param>
         public void Spawn(IPerson person)
         {
-            var i = person.Room;
-            person.Position = this[i];
+            person.Position = this[person.Room];
             person.Frame = PuffStartFrame;
             this.frameUpdate = 0;
         }

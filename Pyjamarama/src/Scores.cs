@@ -47,7 +47,7 @@ namespace Pyjamarama
                    Level++;
                 if (Level == MaxLevel)
                 {
-                    ret |= true;
+                    ret = true;
                 }
             }
             return ret;
@@ -391,8 +391,7 @@ namespace Pyjamarama
             if (tiles == null)
                 throw new ArgumentNullException("tiles");
             
-            var obj = pocket.Object;
-            DrawText(Names[obj], position, pocket.Object, pocket.Colors, surface, tiles);
+            DrawText(Names[pocket.Object], position, pocket.Object, pocket.Colors, surface, tiles);
         }
     }
     public class Flag : global::Pyjamarama.Game.IFlag

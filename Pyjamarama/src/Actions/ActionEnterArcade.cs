@@ -31,8 +31,8 @@ namespace Pyjamarama.Actions
             game.Flags[FlagsNames.ArcadeMode].Value = 1;
             this.Mode = ModeType.RoomEffect;
             // copy current room
-            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, ZXSpectrum.Resolution.PixelWidth, 
-                                                      ZXSpectrum.Resolution.PixelHeight - OffsetY));
+            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, Resolution.PixelWidth, 
+                                                      Resolution.PixelHeight - OffsetY));
             
             game.Rooms.Visible = false;
             game.Person.Visible = false;

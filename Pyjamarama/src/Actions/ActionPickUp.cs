@@ -25,9 +25,7 @@ namespace Pyjamarama.Actions
             // Set before the exchange, so TestPickupPosition returns false for this spot while the
             // flag stays set.
             game.Person.JustPickedUp = true;
-            int old = r.Slot.ObjectIndex;
-            int newObjectIndex = game.Person.Inventory.Rotate(old);
-            r.Slot.ObjectIndex = newObjectIndex;
+            r.Slot.ObjectIndex = game.Person.Inventory.Rotate(r.Slot.ObjectIndex);
 
             ISoundLibrary sl = Application.GetService<ISoundLibrary>() as ISoundLibrary;
             sl["wip01"].Play();

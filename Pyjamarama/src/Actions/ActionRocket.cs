@@ -40,7 +40,7 @@ namespace Pyjamarama.Actions
             this.src = new Rectangle(0, 0, Width, Height);
             surface = game.Rooms.CreateCopy(destRect);
 
-            IColourPair pair = Palette.FromAttribute((byte)0);
+            IColourPair pair = Palette.FromAttribute(0);
             // Blanks the room area so only the shrinking copy drawn in Update is seen.
             game.Rooms.Surface.ClearRect(pair, destRect);
             game.Person.Visible = false;

@@ -42,8 +42,8 @@ namespace Pyjamarama.Actions
             game.Rooms.Visible = false;
             // Eight dissolve updates, the same as ActionEnterRoom.
             this.count = 8;
-            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, ZXSpectrum.Resolution.PixelWidth, 
-                                                        ZXSpectrum.Resolution.PixelHeight - OffsetY));
+            this.EffectSurface = game.Rooms.CreateCopy(new Rectangle(0, OffsetY, Resolution.PixelWidth, 
+                                                        Resolution.PixelHeight - OffsetY));
             state = State.Alarm;
             frequency = 1;
             return true;
@@ -65,7 +65,7 @@ namespace Pyjamarama.Actions
                 {
                     IMessages m = Application.GetService<IMessages>() as IMessages;
                     IMessage image = m["fireworks"];
-                    game.Surface.Clear(Palette.FromAttribute((byte)0x00));
+                    game.Surface.Clear(Palette.FromAttribute(0x00));
                     // Tile origin 576 is used for the fireworks image; it goes back to 0 before
                     // the congrats image.
                     game.Tiles.Origin = 576;
@@ -89,7 +89,7 @@ namespace Pyjamarama.Actions
                     IMessage image = m["congrats"];
                     count = 187;
                     state = State.Congrats;
-                    game.Surface.Clear(Palette.FromAttribute((byte)0x00));
+                    game.Surface.Clear(Palette.FromAttribute(0x00));
                     game.Tiles.Origin = 0;
                     // Doubling is turned on for this single draw only, so later furniture draws at
                     // normal size.
