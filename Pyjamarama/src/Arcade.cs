@@ -123,7 +123,7 @@ namespace Pyjamarama
                 this.Add(m);
             }
 
-            // Initilaise the bombs.
+            // Initialise the bombs.
             for (var loop = IndexBombs; loop < IndexExplosions; loop++)
             {
                 var m = new Mobile
@@ -282,7 +282,7 @@ namespace Pyjamarama
             var m = sender as IMobile;
 
             // Change the direction of the invaders if one has hit one of the side of the bounds.
-            // If this method is not called then a dirction change request happened last loop and we are
+            // If this method is not called then a direction change request happened last loop and we are
             // still waiting for the done flag to change so we do not call.
             if (m != null && m.Enabled && this.NewDirection == Point.Empty)
                 this.NewDirection = m.Velocity;
@@ -294,7 +294,7 @@ namespace Pyjamarama
         // Method which resets the number of invaders on the screen.
         private void Reset()
         {
-            // Invaders are 16 pixels wide. Space seperation on x axis.
+            // Invaders are 16 pixels wide. Space separation on x axis.
             const int size = 24;
 
             var xpos = 10;
@@ -358,7 +358,7 @@ namespace Pyjamarama
                     // Inner loop.
                     base[loop].Velocity = np;
 
-                    // Drop down down a line as we have changed direction and hit the right edge of the screen.
+                    // Drop down a line as we have changed direction and hit the right edge of the screen.
                     if (right)
                         base[loop].Position = new Point(base[loop].Position.X, base[loop].Position.Y + 1);
                 }

@@ -13,7 +13,7 @@ namespace Pyjamarama
     {
         #region Data
         /// <summary>
-        /// Timer used to time contiue cycle if nothing pressed by user.
+        /// Timer used to time the continue cycle if nothing pressed by user.
         /// </summary>
         private Timer timer;
         #endregion Data

@@ -1,7 +1,7 @@
 namespace Pyjamarama
 {
     /// <summary>
-    /// The Pyjamarama namepsace.
+    /// The Pyjamarama namespace.
     /// </summary>
     public class NamespaceDoc
     {

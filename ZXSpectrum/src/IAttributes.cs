@@ -31,7 +31,7 @@ namespace ZXSpectrum
 		/// <summary>
 		/// Return attribute colours at position
 		/// </summary>
-		/// <param name="position">Positition</param>
+		/// <param name="position">Position</param>
 		/// <returns>Colour pair</returns>
 		IColourPair GetAt(Point position);
 	}

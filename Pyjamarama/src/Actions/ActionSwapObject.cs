@@ -36,7 +36,7 @@ namespace Pyjamarama.Actions
             }
             else
                 throw new InvalidOperationException(string.Format(
-                    "Swap Object Acrion was trying to swap object[{0}] but object[{1}] wasn't being carried.", 
+                    "Swap Object Action was trying to swap object[{0}] but object[{1}] wasn't being carried.", 
                     index, object1));
             
             return true;
