@@ -35,26 +35,26 @@ namespace Pyjamarama
 		};
 
 		/// <summary>
-		/// One rocket: its step list F, the step being shown, and its colour attribute. F is
+		/// One rocket: its Steps, the step being shown, and its colour attribute. Steps is
 		/// assigned by an object initializer after the constructor runs, and it must be non-empty
 		/// before Next is called.
 		/// </summary>
-		class Indices
+		class Rocket
 		{
-			public Indices(byte attr)
+			public Rocket(byte attr)
 			{
 				Attr = attr;
 				Current = 0;
 			}
 
-			public Firework[] F { get; set; }
+			public Firework[] Steps { get; set; }
 
 			int Current { get; set; }
 			public byte Attr { get; private set; }
 
-			public int X { get { return F[Current].X; } }
-			public int Y { get { return F[Current].Y; } }
-			public int Tile { get { return F[Current].Tile; } }
+			public int X { get { return Steps[Current].X; } }
+			public int Y { get { return Steps[Current].Y; } }
+			public int Tile { get { return Steps[Current].Tile; } }
 
 			/// <summary>
 			/// Advances one step. Update calls this before reading X, Y or Tile, so the first pass
@@ -63,7 +63,7 @@ namespace Pyjamarama
 			public void Next(Random random)
 			{
 				Current++;
-				if (Current >= F.Length)
+				if (Current >= Steps.Length)
 				{
 					// The colour changes only here, on a wrap, so a rocket keeps one colour for
 					// its whole sequence.
@@ -88,7 +88,7 @@ namespace Pyjamarama
 		/// Static, so every Fireworks instance shares these rockets, and each instance's Update
 		/// advances the same scripts.
 		/// </summary>
-		static Indices[] script;
+		static Rocket[] script;
 
 		/// <summary>
 		/// Every slot up to MaxFireworks must be filled here, or Update will dereference null. In
@@ -98,13 +98,13 @@ namespace Pyjamarama
 		/// </summary>
 		static Fireworks()
 		{
-			script = new Indices[MaxFireworks];
+			script = new Rocket[MaxFireworks];
 
 			// Rockets 6 to 9 reuse the starting attributes of rockets 0 to 3. The colours only
 			// become random after each rocket's first wrap.
-			script[0] = new Indices(0x42)
+			script[0] = new Rocket(0x42)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(2,13,20), new Firework(0,14,21),
 					new Firework(2,12,20), new Firework(0,13,20),
@@ -128,9 +128,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[1] = new Indices(0x43)
+			script[1] = new Rocket(0x43)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,15,21), new Firework(1,15,21),
 					new Firework(10,16,20), new Firework(0,15,21),
 					new Firework(10,17,20), new Firework(0,16,20),
@@ -154,9 +154,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[2] = new Indices(0x44)
+			script[2] = new Rocket(0x44)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(14,14,20),new Firework(0,14,21),
 					new Firework(14,14,19),new Firework(0,14,20),
@@ -182,9 +182,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[3] = new Indices(0x45)
+			script[3] = new Rocket(0x45)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(1,14,20), new Firework(0,14,21),
 					new Firework(1,14,19), new Firework(0,14,20),
@@ -214,9 +214,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[4] = new Indices(0x46)
+			script[4] = new Rocket(0x46)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(1,14,20), new Firework(0,14,21),
 					new Firework(15,14,19),new Firework(0,14,20),
@@ -242,9 +242,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[5] = new Indices(0x47)
+			script[5] = new Rocket(0x47)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(1,14,20), new Firework(0,14,21),
 					new Firework(1,14,19), new Firework(0,14,20),
@@ -274,9 +274,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[6] = new Indices(0x42)
+			script[6] = new Rocket(0x42)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(1,14,20), new Firework(0,14,21),
 					new Firework(1,14,19), new Firework(0,14,20),
@@ -308,9 +308,9 @@ namespace Pyjamarama
 
 			// This script and script[8] are shorter than the others. As a result the rockets drift
 			// out of step and each one wraps, and changes colour, at its own time.
-			script[7] = new Indices(0x43)
+			script[7] = new Rocket(0x43)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(14,14,21), new Firework(14,14,21),
 					new Firework(2,13,20), new Firework(0,14,21),
 					new Firework(2,12,19), new Firework(0,13,20),
@@ -331,9 +331,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[8] = new Indices(0x44)
+			script[8] = new Rocket(0x44)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(15,14,21), new Firework(15,14,21),
 					new Firework(10,15,20), new Firework(0,14,21),
 					new Firework(10,16,19), new Firework(0,15,20),
@@ -354,9 +354,9 @@ namespace Pyjamarama
 				},
 			};
 
-			script[9] = new Indices(0x45)
+			script[9] = new Rocket(0x45)
 			{
-				F = new Firework[] {
+				Steps = new Firework[] {
 					new Firework(1,14,21), new Firework(1,14,21),
 					new Firework(1,14,20), new Firework(0,14,21),
 					new Firework(1,14,19), new Firework(0,14,20),

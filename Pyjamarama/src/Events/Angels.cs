@@ -44,9 +44,9 @@ namespace Pyjamarama.Events
       {
         if(mob.Position.Y == 170 || mob.Position.Y == 48)
         {
-          var y = mob.Velocity;
-          y.Y = -y.Y;
-          mob.Velocity = y; 
+          var velocity = mob.Velocity;
+          velocity.Y = -velocity.Y;
+          mob.Velocity = velocity; 
         }
       }
     }
